@@ -35,7 +35,7 @@ namespace Solredex.CC.MainService
 
             strSql = " insert into LocalAccountInfo(ID,Account_ID,AccountInfo) values ('" + model.ID + "','" + model.Account_ID + "',@data) ";
             var parameter = new SQLiteParameter("@data", DbType.Binary) { Value = model.AccountInfo };
-            obj = m_SqlProvider.ExecuteScalar(strSql, parameter);
+            obj = m_SqlProvider.ExecuteNonQuery(strSql, parameter);
 
             if (!int.TryParse(obj.ToString(), out reInt))
             {

@@ -1,0 +1,8 @@
+using System;
+
+namespace Solredex.CC.SQLite
+{
+    public class SQLiteHelpers
+    {
+    }
+}

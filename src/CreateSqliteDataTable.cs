@@ -13,6 +13,8 @@ namespace Solredex.CC.MainService
        public const string CreateUserInfo = "CREATE TABLE UserInfo(CarteID INTEGER,Carte BLOB)";
 
        public const string CreateIndividualTask = "CREATE TABLE IndividualTask(ID INTEGER PRIMARY KEY AUTOINCREMENT,Title TEXT,IndividualTaskTime Datatime,Remarks TEXT)";
+
+       public const string CreateRegion = "CREATE TABLE MCC_REGION(REGION_ID INTEGER PRIMARY KEY,REGION_NAME TEXT,POSTCODE TEXT,PARENT_ID INTEGER,LEVEL INTEGER)";
        
            private Solredex.CC.SQLite.SQLiteProvider m_SqlProvider;
 

@@ -21,7 +21,7 @@ namespace Solredex.CC.MainService
         public Solredex.CC.MainModel.RegionModel GetModel(int WM_ID)
         {
             string strSql = "select REGION_ID,REGION_NAME,POSTCODE,PARENT_ID,LEVEL " +
-                            " FROM  MCC_REGION where Id=" + WM_ID + " ";
+                            " FROM  MCC_REGION where REGION_ID=" + WM_ID + " ";
             Solredex.CC.MainModel.RegionModel model = null;
             using (IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {

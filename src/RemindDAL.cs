@@ -126,15 +126,18 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
 
-            string strSql = "  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime " +
-                            " FROM  Remind  where (Type='2') AND (RemindTime between '" + dt + "' and '" + dt.Second + 50 + "') ";
+            string time = dt.ToString("yyyy-MM-dd HH:mm:ss");
+            int weekBit = 1 << (((int)dt.DayOfWeek + 6) % 7);
 
-            strSql += " UNION  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime " +
-                      " FROM  Remind  where (Type='1') AND (time(RemindTime) between time('2012-06-29 10:10:00') and time('2012-06-29 10:10:00','+1 minute')) ";
+            string strSql = "  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime,IsOpen " +
+                            " FROM  Remind  where (Type='2') AND (RemindTime between '" + time + "' and '" + dt.AddSeconds(50).ToString("yyyy-MM-dd HH:mm:ss") + "') ";
+
+            strSql += " UNION  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime,IsOpen " +
+                      " FROM  Remind  where (Type='1') AND (time(RemindTime) between time('" + time + "') and time('" + time + "','+1 minute')) ";
 
 
-            strSql += " UNION  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime " +
-                      " FROM  Remind  where (Type='3') AND (time(RemindTime) between time('2012-06-29 10:10:00') and time('2012-06-29 10:10:00','+1 minute')) AND (Week & '16')";
+            strSql += " UNION  select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime,IsOpen " +
+                      " FROM  Remind  where (Type='3') AND (time(RemindTime) between time('" + time + "') and time('" + time + "','+1 minute')) AND (Week & '" + weekBit + "')";
 
             List<Solredex.CC.MainModel.RemindModel> list = new List<Solredex.CC.MainModel.RemindModel>();
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Data.SQLite;
 using System.Linq;
 using Solredex.CC.MainModel;
 using Solredex.CC.MainService;
@@ -22,6 +23,7 @@ namespace Solredex.CC.MainService.Tests
             tables.CreateTable(CreateSqliteDataTable.CreateReminTable);
             tables.CreateTable(CreateSqliteDataTable.CreateUserInfo);
             tables.CreateTable(CreateSqliteDataTable.CreateIndividualTask);
+            tables.CreateTable(CreateSqliteDataTable.CreateRegion);
             new LocalAccountInfoDAL(m_Path).CreateTable();
         }
 
@@ -41,7 +43,7 @@ namespace Solredex.CC.MainService.Tests
                     names.Add(reader.GetString(0));
                 }
             }
-            Assert.Equal(new[] { "ChatMessages", "IndividualTask", "LocalAccountInfo", "Remind", "UserInfo" }, names);
+            Assert.Equal(new[] { "ChatMessages", "IndividualTask", "LocalAccountInfo", "MCC_REGION", "Remind", "UserInfo" }, names);
         }
 
         [Fact]
@@ -66,6 +68,23 @@ namespace Solredex.CC.MainService.Tests
             dal.Delete(1);
             Assert.Null(dal.GetModel(1));
             Assert.Single(dal.GetListArray(""));
+        }
+
+        [Fact]
+        public void ReturnsTheRemindersDueAtATime()
+        {
+            RemindDAL dal = new RemindDAL(m_Path);
+            DateTime dt = new DateTime(2026, 12, 13, 9, 30, 0); // a Sunday: bit 64 of the Week mask
+            string[] titles = { "once now", "once in 30s", "once later", "once before", "daily", "daily later", "weekly Sunday", "weekly Monday" };
+            int[] types = { 2, 2, 2, 2, 1, 1, 3, 3 };
+            DateTime[] times = { dt, dt.AddSeconds(30), dt.AddMinutes(2), dt.AddSeconds(-10), dt.AddDays(-5).AddSeconds(20), dt.AddDays(-5).AddMinutes(5), dt.AddDays(-3), dt.AddDays(-6) };
+            int[] weeks = { 0, 0, 0, 0, 0, 0, 64 + 1, 1 + 2 + 4 + 8 + 16 + 32 };
+            for (int i = 0; i < titles.Length; i++)
+            {
+                dal.Add(new RemindModel { Title = titles[i], Type = types[i], Week = weeks[i], RemindTime = times[i], IsOpen = 1 });
+            }
+
+            Assert.Equal(new[] { "daily", "once in 30s", "once now", "weekly Sunday" }, dal.GetListArray(dt).Select(r => r.Title).OrderBy(t => t, StringComparer.Ordinal));
         }
 
         [Fact]
@@ -135,6 +154,23 @@ namespace Solredex.CC.MainService.Tests
 
             dal.Delete(5);
             Assert.Null(dal.GetModel(5));
+        }
+
+        [Fact]
+        public void LooksUpRegions()
+        {
+            Solredex.CC.SQLite.SQLiteProvider provider = new Solredex.CC.SQLite.SQLiteProvider("Data Source=" + m_Path);
+            object[][] rows = { new object[] { 10, "Zhejiang", "", 0, 1 }, new object[] { 11, "Hangzhou", "310000", 10, 2 }, new object[] { 12, "Ningbo", "315000", 10, 2 } };
+            foreach (object[] row in rows)
+            {
+                provider.ExecuteNonQuery("insert into MCC_REGION(REGION_ID,REGION_NAME,POSTCODE,PARENT_ID,LEVEL) values (@id,@name,@postcode,@parent,@level)",
+                    new SQLiteParameter("@id", row[0]), new SQLiteParameter("@name", row[1]), new SQLiteParameter("@postcode", row[2]), new SQLiteParameter("@parent", row[3]), new SQLiteParameter("@level", row[4]));
+            }
+            RegionDAL dal = new RegionDAL(m_Path);
+
+            RegionModel city = dal.GetModel(11);
+            Assert.Equal(("Hangzhou", "310000", 10, 2), (city.REGION_NAME, city.POSTCODE, city.PARENT_ID, city.LEVEL));
+            Assert.Equal(new[] { "Hangzhou", "Ningbo" }, dal.GetListArray("PARENT_ID=10").Select(r => r.REGION_NAME));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Solredex.CC.MainService
             int reInt;
             object obj;
 
-            strSql = " insert into LocalAccountInfo(ID,Account_ID,AccountInfo) values ('" + model.ID + "','" + model.Account_ID + "',@data) ";
+            strSql = " insert into LocalAccountInfo(ID,Account_ID,AccountInfo) values (" + (model.ID > 0 ? "'" + model.ID + "'" : "null") + ",'" + model.Account_ID + "',@data) ";
             var parameter = new SQLiteParameter("@data", DbType.Binary) { Value = model.AccountInfo };
             obj = m_SqlProvider.ExecuteNonQuery(strSql, parameter);
 
@@ -119,7 +119,7 @@ namespace Solredex.CC.MainService
                 model.ID = int.Parse(ojb.ToString());
             }
             model.Account_ID = int.Parse(dataReader["Account_ID"].ToString());
-            model.AccountInfo = (byte[])dataReader["AccountInfo"];
+            model.AccountInfo = dataReader["AccountInfo"] as byte[];
             return model;
         }
     }

@@ -128,7 +128,7 @@ namespace Solredex.CC.MainService
             {
                 model.CarteID = int.Parse(ojb.ToString());
             }
-            model.Carte = (byte[])dataReader["Carte"];
+            model.Carte = dataReader["Carte"] as byte[];
             return model;
         }
     }

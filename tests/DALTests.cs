@@ -131,6 +131,10 @@ namespace Solredex.CC.MainService.Tests
             Assert.Equal(new byte[] { 9, 0 }, dal.GetModel(7).Carte);
             Assert.Equal(new[] { 7, 8 }, dal.GetListArray("").Select(c => c.CarteID));
 
+            dal.Create(new CarteInfoModel { CarteID = 9 });
+            dal.Create(new CarteInfoModel { CarteID = 9, Carte = new byte[] { 5 } });
+            Assert.Equal(new byte[] { 5 }, dal.GetModel(9).Carte);
+
             dal.Delete(7);
             Assert.Null(dal.GetModel(7));
             dal.DeleteAll();
@@ -154,6 +158,11 @@ namespace Solredex.CC.MainService.Tests
 
             dal.Delete(5);
             Assert.Null(dal.GetModel(5));
+
+            dal.Add(new LocalAccountInfoModel { Account_ID = 2001 });
+            dal.Add(new LocalAccountInfoModel { Account_ID = 2002 });
+            Assert.Equal(new[] { 2001, 2002 }, dal.GetListArray("").Select(a => a.Account_ID));
+            Assert.Null(dal.GetListArray("").First().AccountInfo);
         }
 
         [Fact]

@@ -61,19 +61,19 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int WM_ID)
+        public void Delete(int id)
         {
-            string strSql = "  delete from IndividualTask where ID='" + WM_ID + "' ";
+            string strSql = "  delete from IndividualTask where ID='" + id + "' ";
             m_SqlProvider.ExecuteNonQuery(strSql, null);
         }
 
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Solredex.CC.MainModel.IndividualTaskModel GetModel(int WM_ID)
+        public Solredex.CC.MainModel.IndividualTaskModel GetModel(int id)
         {
             string strSql = "select ID,Title,IndividualTaskTime,Remarks " +
-                            " FROM  IndividualTask where ID=" + WM_ID + " ";
+                            " FROM  IndividualTask where ID=" + id + " ";
             Solredex.CC.MainModel.IndividualTaskModel model = null;
             using (IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {
@@ -153,10 +153,10 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.IndividualTaskModel model = new Solredex.CC.MainModel.IndividualTaskModel();
 
-            object ojb = dataReader["ID"];
-            if (ojb != null && ojb != DBNull.Value)
+            object obj = dataReader["ID"];
+            if (obj != null && obj != DBNull.Value)
             {
-                model.ID = int.Parse(ojb.ToString());
+                model.ID = int.Parse(obj.ToString());
             }
             model.Title = dataReader["Title"].ToString();
             model.IndividualTaskTime = DigitalConvert.ToDateTime( dataReader["IndividualTaskTime"].ToString());

@@ -57,19 +57,19 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int WM_ID)
+        public void Delete(int id)
         {
-            string strSql = "  delete from LocalAccountInfo where ID='" + WM_ID + "' ";
+            string strSql = "  delete from LocalAccountInfo where ID='" + id + "' ";
             m_SqlProvider.ExecuteNonQuery(strSql, null);
         }
 
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Solredex.CC.MainModel.LocalAccountInfoModel GetModel(int WM_ID)
+        public Solredex.CC.MainModel.LocalAccountInfoModel GetModel(int id)
         {
             string strSql = "select ID,Account_ID,AccountInfo " +
-                            " FROM  LocalAccountInfo where ID=" + WM_ID + " ";
+                            " FROM  LocalAccountInfo where ID=" + id + " ";
             Solredex.CC.MainModel.LocalAccountInfoModel model = null;
             using (IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {
@@ -113,10 +113,10 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.LocalAccountInfoModel model = new Solredex.CC.MainModel.LocalAccountInfoModel();
 
-            object ojb = dataReader["ID"];
-            if (ojb != null && ojb != DBNull.Value)
+            object obj = dataReader["ID"];
+            if (obj != null && obj != DBNull.Value)
             {
-                model.ID = int.Parse(ojb.ToString());
+                model.ID = int.Parse(obj.ToString());
             }
             model.Account_ID = int.Parse(dataReader["Account_ID"].ToString());
             model.AccountInfo = dataReader["AccountInfo"] as byte[];

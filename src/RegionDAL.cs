@@ -18,10 +18,10 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Solredex.CC.MainModel.RegionModel GetModel(int WM_ID)
+        public Solredex.CC.MainModel.RegionModel GetModel(int id)
         {
             string strSql = "select REGION_ID,REGION_NAME,POSTCODE,PARENT_ID,LEVEL " +
-                            " FROM  MCC_REGION where REGION_ID=" + WM_ID + " ";
+                            " FROM  MCC_REGION where REGION_ID=" + id + " ";
             Solredex.CC.MainModel.RegionModel model = null;
             using (IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {
@@ -63,10 +63,10 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.RegionModel model = new Solredex.CC.MainModel.RegionModel();
 
-            object ojb = dataReader["REGION_ID"];
-            if (ojb != null && ojb != DBNull.Value)
+            object obj = dataReader["REGION_ID"];
+            if (obj != null && obj != DBNull.Value)
             {
-                model.REGION_ID = int.Parse(ojb.ToString());
+                model.REGION_ID = int.Parse(obj.ToString());
             }
             model.REGION_NAME = dataReader["REGION_NAME"].ToString();
             model.POSTCODE = dataReader["POSTCODE"].ToString();

@@ -67,19 +67,19 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int WM_ID)
+        public void Delete(int id)
         {
-            string strSql = "  delete from Remind where ID='" + WM_ID + "' ";
+            string strSql = "  delete from Remind where ID='" + id + "' ";
             m_SqlProvider.ExecuteNonQuery(strSql, null);
         }
 
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Solredex.CC.MainModel.RemindModel GetModel(int WM_ID)
+        public Solredex.CC.MainModel.RemindModel GetModel(int id)
         {
             string strSql = "select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime,IsOpen " +
-                            " FROM  Remind where ID=" + WM_ID + " ";
+                            " FROM  Remind where ID=" + id + " ";
             Solredex.CC.MainModel.RemindModel model = null;
             using (IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {
@@ -159,10 +159,10 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
 
-            object ojb = dataReader["ID"];
-            if (ojb != null && ojb != DBNull.Value)
+            object obj = dataReader["ID"];
+            if (obj != null && obj != DBNull.Value)
             {
-                model.ID = int.Parse(ojb.ToString());
+                model.ID = int.Parse(obj.ToString());
             }
             model.Title = dataReader["Title"].ToString();
             model.Type = DigitalConvert.ToInt(dataReader["Type"], 0);

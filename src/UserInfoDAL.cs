@@ -62,9 +62,9 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int WM_ID)
+        public void Delete(int id)
         {
-            string strSql = "  delete from UserInfo where CarteID='" + WM_ID + "' ";
+            string strSql = "  delete from UserInfo where CarteID='" + id + "' ";
             m_SqlProvider.ExecuteNonQuery(strSql, null);
         }
 
@@ -76,10 +76,10 @@ namespace Solredex.CC.MainService
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Solredex.CC.MainModel.CarteInfoModel GetModel(int WM_ID)
+        public Solredex.CC.MainModel.CarteInfoModel GetModel(int id)
         {
             string strSql = "select CarteID,Carte " +
-                            " FROM  UserInfo where CarteID=" + WM_ID + " ";
+                            " FROM  UserInfo where CarteID=" + id + " ";
             Solredex.CC.MainModel.CarteInfoModel model = null;
             using (System.Data.IDataReader dataReader = m_SqlProvider.ExecuteReader(strSql, null))
             {
@@ -123,10 +123,10 @@ namespace Solredex.CC.MainService
         {
             Solredex.CC.MainModel.CarteInfoModel model = new Solredex.CC.MainModel.CarteInfoModel();
 
-            object ojb = dataReader["CarteID"];
-            if (ojb != null && ojb != DBNull.Value)
+            object obj = dataReader["CarteID"];
+            if (obj != null && obj != DBNull.Value)
             {
-                model.CarteID = int.Parse(ojb.ToString());
+                model.CarteID = int.Parse(obj.ToString());
             }
             model.Carte = dataReader["Carte"] as byte[];
             return model;

@@ -90,8 +90,6 @@ namespace Solredex.CC.MainService
         /// </summary>
         public List<Solredex.CC.MainModel.IndividualTaskModel> GetListArray(string strWhere)
         {
-            Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
-
             string strSql = " select ID,Title,IndividualTaskTime,Remarks " +
                             " FROM  IndividualTask ";
 
@@ -119,8 +117,6 @@ namespace Solredex.CC.MainService
         /// </summary>
         public List<Solredex.CC.MainModel.IndividualTaskModel> GetListMonthDistinct(string strWhere)
         {
-            Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
-
             string strSql = " select DISTINCT date(IndividualTaskTime) as IndividualTaskTime " +
                             "   FROM  IndividualTask   ";
 
@@ -137,9 +133,9 @@ namespace Solredex.CC.MainService
             {
                 while (dataReader.Read())
                 {
-                    Solredex.CC.MainModel.IndividualTaskModel Model = new Solredex.CC.MainModel.IndividualTaskModel();
-                    Model.IndividualTaskTime =  DigitalConvert.ToDateTime(dataReader["IndividualTaskTime"].ToString());
-                    list.Add(Model);
+                    Solredex.CC.MainModel.IndividualTaskModel model = new Solredex.CC.MainModel.IndividualTaskModel();
+                    model.IndividualTaskTime =  DigitalConvert.ToDateTime(dataReader["IndividualTaskTime"].ToString());
+                    list.Add(model);
                 }
             }
             return list;

@@ -96,8 +96,6 @@ namespace Solredex.CC.MainService
         /// </summary>
         public List<Solredex.CC.MainModel.RemindModel> GetListArray(string strWhere)
         {
-            Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
-
             string strSql = " select ID,Title,Type,Week,RemindTime,Remarks,SoundFileUrl,CreateTime,IsOpen " +
                             " FROM  Remind ";
 
@@ -124,8 +122,6 @@ namespace Solredex.CC.MainService
         /// </summary>
         public List<Solredex.CC.MainModel.RemindModel> GetListArray(DateTime dt)
         {
-            Solredex.CC.MainModel.RemindModel model = new Solredex.CC.MainModel.RemindModel();
-
             string time = dt.ToString("yyyy-MM-dd HH:mm:ss");
             int weekBit = 1 << (((int)dt.DayOfWeek + 6) % 7);
 

@@ -11,7 +11,6 @@ namespace Solredex.CC.MainService
     public class UserInfoDAL
     {
         private Solredex.CC.SQLite.SQLiteProvider m_SqlProvider;
-        private Solredex.CC.SQLite.SQLiteHelpers m_SqlHelper;
 
         public UserInfoDAL(string path)
         {
@@ -96,8 +95,6 @@ namespace Solredex.CC.MainService
         /// </summary>
         public List<Solredex.CC.MainModel.CarteInfoModel> GetListArray(string strWhere)
         {
-            Solredex.CC.MainModel.CarteInfoModel model = new Solredex.CC.MainModel.CarteInfoModel();
-
             string strSql = " select CarteID,Carte " +
                             " FROM  UserInfo ";
             if (strWhere.Trim() != "")

@@ -1,8 +1,0 @@
-using System;
-
-namespace Solredex.CC.SQLite
-{
-    public class SQLiteHelpers
-    {
-    }
-}
